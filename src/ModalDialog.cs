@@ -200,6 +200,7 @@ public class ModalDialog : MonoBehaviour
             {
                 m_okAction();
             }
+            LoadingScript.Instance.FinishLoading();
         }
 
         if (GUI.Button(m_cancelBtnRect, m_cancelBtnTitle.ToUpperInvariant(), m_btnStyle))
