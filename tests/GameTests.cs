@@ -26,7 +26,7 @@ public class GameTests
         {
             scene = new Scene();
             duringSignIn = Run("wait 0.2", "show");
-            afterSignIn = Run("wait 1.3", "show");
+            afterSignIn = Until(() => Social.localUser.authenticated) + Run("show");
         }
         Run("wait 0.5");
         while (GUI.Drawn.Contains("button OK"))
@@ -366,17 +366,32 @@ public class GameTests
     /// </summary>
     private static string SignIn(bool online, bool onStart)
     {
+        bool answered = false;
+        Action<bool> answer = success => answered = true;
         Environment.SetEnvironmentVariable("PLAYGAMES_OFFLINE", online && !onStart ? null : "1");
-        Social.localUser.Authenticate(success => { });
-        string output = Run("wait 1.2");
+        Social.localUser.Authenticate(answer);
+        string output = Until(() => answered);
         Environment.SetEnvironmentVariable("PLAYGAMES_OFFLINE", online ? null : "1");
         if (onStart)
         {
+            answered = false;
+            AchievementsGoogle.Authorized += answer;
             new GameObject("AchievementsGoogle").AddComponent<AchievementsGoogle>();
-            output += Run("wait 1.3");
+            output += Until(() => answered);
+            AchievementsGoogle.Authorized -= answer;
         }
         Environment.SetEnvironmentVariable("PLAYGAMES_OFFLINE", null);
         return output;
+    }
+
+    private static string Until(Func<bool> condition)
+    {
+        string output = "";
+        for (int i = 0; i < 50 && !condition(); i++)
+        {
+            output += Run("wait 0.1");
+        }
+        return output + Run("wait 0.1");
     }
 
     private static string Cast(string spell)

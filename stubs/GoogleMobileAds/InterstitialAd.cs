@@ -7,9 +7,7 @@ namespace GoogleMobileAds.Api
 {
     public enum Gender
     {
-        Unknown,
-        Male,
-        Female
+        Male
     }
 
     public sealed class AdRequest

@@ -155,20 +155,16 @@ namespace GooglePlayGames.BasicApi
 
     public enum LeaderboardStart
     {
-        TopScores,
         PlayerCentered
     }
 
     public enum LeaderboardCollection
     {
-        Public,
-        Social
+        Public
     }
 
     public enum LeaderboardTimeSpan
     {
-        Daily,
-        Weekly,
         AllTime
     }
 

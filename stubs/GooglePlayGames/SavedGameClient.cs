@@ -7,15 +7,12 @@ namespace GooglePlayGames.BasicApi.SavedGame
 {
     public enum DataSource
     {
-        ReadCacheOrNetwork,
-        ReadNetworkOnly
+        ReadCacheOrNetwork
     }
 
     public enum ConflictResolutionStrategy
     {
-        UseLongestPlaytime,
-        UseOriginal,
-        UseUnmerged
+        UseLongestPlaytime
     }
 
     public enum SavedGameRequestStatus
