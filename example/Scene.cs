@@ -26,20 +26,23 @@ public sealed class Scene
         this.canvas = this.Make("Canvas", null, typeof(Canvas)).transform;
         this.Make("Loom", null, typeof(Loom));
         LoadingScript loading = this.Make("Loading", null, typeof(LoadingScript)).GetComponent<LoadingScript>();
-        this.Make("BackgroundSound", null, typeof(BackgroundSound)).GetComponent<AudioSource>().clip = Asset<AudioClip>("MenuMusic");
+        AudioSource menuMusic = this.Make("BackgroundSound", null, typeof(BackgroundSound)).GetComponent<AudioSource>();
+        menuMusic.clip = Asset<AudioClip>("MenuMusic");
+        menuMusic.loop = true;
         AudioSource gameMusic = this.Make("PlayBackgroundSound", null, typeof(PlayBackgroundSound)).GetComponent<AudioSource>();
         gameMusic.clip = Asset<AudioClip>("GameMusic");
+        gameMusic.loop = true;
         gameMusic.volume = 0;
         this.Make("AchievementsGoogle", null, typeof(AchievementsGoogle));
 
         StatisticsButton statistics = this.Button("Statistics", this.canvas, typeof(StatisticsButton), typeof(SoundButtonBase)).GetComponent<StatisticsButton>();
-        statistics.AchievementButton = this.Social("Achievements", statistics, typeof(AchievementButton));
-        statistics.LeaderboardButton = this.Social("Leaderboard", statistics, typeof(LeaderboardButton));
+        statistics.AchievementButton = this.SocialButton("Achievements", statistics, typeof(AchievementButton));
+        statistics.LeaderboardButton = this.SocialButton("Leaderboard", statistics, typeof(LeaderboardButton));
         MusicButton music = this.Button("Music", this.canvas, typeof(MusicButton), typeof(SoundButtonBase)).GetComponent<MusicButton>();
         music.MusicOn = Asset<Sprite>("MusicOn");
         music.MusicOff = Asset<Sprite>("MusicOff");
         music.GetComponent<Image>().sprite = music.MusicOn;
-        this.Make("ListOfSkills", this.canvas, typeof(Image), typeof(ListOfSkills)).GetComponent<AudioSource>().clip = Asset<AudioClip>("Slide");
+        this.Make("ListOfSkills", this.canvas, typeof(Image), typeof(ListOfSkills)).GetComponent<AudioSource>().clip = new AudioClip { name = "Slide", length = 0.6f };
         Animate(this.objects["ListOfSkills"], null, Clip("wikiToRight", 0.5f, null, new AnimationEvent { time = 0, functionName = "HandleHideAnimationEndEvent" }));
         InfoButton info = this.Button("Info", this.canvas, typeof(InfoButton)).GetComponent<InfoButton>();
         info.Info = Asset<Sprite>("Info");
@@ -382,7 +385,7 @@ public sealed class Scene
         return o;
     }
 
-    private SocialButtons Social(string name, StatisticsButton statistics, Type script)
+    private SocialButtons SocialButton(string name, StatisticsButton statistics, Type script)
     {
         SocialButtons social = this.Button(name, statistics.transform, typeof(SocialButtons), script, typeof(SoundButtonBase)).GetComponent<SocialButtons>();
         social.StatButton = statistics;

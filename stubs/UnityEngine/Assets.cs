@@ -12,6 +12,7 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
+        public float length;
     }
 
     public class Font : Object
@@ -30,17 +31,27 @@ namespace UnityEngine
 
         public float time;
 
-        public bool isPlaying { get; private set; }
+        public bool loop;
+
+        private double playEnds = double.MinValue;
+
+        /// <summary>
+        /// True from Play until Stop or, unless looping, the clip's end.
+        /// </summary>
+        public bool isPlaying
+        {
+            get { return Engine.Now < this.playEnds; }
+        }
 
         public void Play()
         {
-            this.isPlaying = true;
+            this.playEnds = this.loop ? double.MaxValue : Engine.Now + this.clip.length - this.time;
             Hear(this.clip);
         }
 
         public void Stop()
         {
-            this.isPlaying = false;
+            this.playEnds = double.MinValue;
         }
 
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
