@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine;
@@ -65,7 +64,7 @@ public class AchievementsGoogle : MonoBehaviour
 
     /// <summary>
     /// Callback gets false and 0 when signed out; otherwise the player's own all-time public score,
-    /// parsed from its formatted text.
+    /// or 0 before the player has one.
     /// </summary>
     public static void GetScoreFromLeaderboard(Action<bool, int> callback)
     {
@@ -75,7 +74,7 @@ public class AchievementsGoogle : MonoBehaviour
                 GooglePlayGames.BasicApi.LeaderboardStart.PlayerCentered, 1,
                 GooglePlayGames.BasicApi.LeaderboardCollection.Public,
                 GooglePlayGames.BasicApi.LeaderboardTimeSpan.AllTime,
-                data => callback(true, int.Parse(data.PlayerScore.formattedValue, CultureInfo.InvariantCulture)));
+                data => callback(true, data.PlayerScore == null ? 0 : (int)data.PlayerScore.value));
         }
         else
         {

@@ -105,4 +105,10 @@ public class BackgroundSound : MonoBehaviour
             }
         }
     }
+
+    private void OnDestroy()
+    {
+        eventService.PlayButtonClicked -= HandlePlayButtonClick;
+        saveService.StateChanged -= HandleStateChange;
+    }
 }

@@ -38,4 +38,10 @@ public class CurrentElement : MonoBehaviour
         // list index.
         image.sprite = AllElements[(int) curElements[Index]];
     }
+
+    private void OnDestroy()
+    {
+        service.CurrentElementsUpdated -= HandleCurrentElementUpdate;
+        service.GameStarted -= HandleGameStarted;
+    }
 }

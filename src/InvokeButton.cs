@@ -82,4 +82,9 @@ public class InvokeButton : MonoBehaviour
             player.PlayOneShot(Silence, 0.4f);
         }
     }
+
+    private void OnDestroy()
+    {
+        service.SpellCasted -= HandleSpellCasted;
+    }
 }

@@ -62,4 +62,9 @@ public class ListOfSkills : MonoBehaviour
         animationPlayer["wikiToRight"].time = 0;
         animationPlayer.Play("wikiToRight");
     }
+
+    private void OnDestroy()
+    {
+        eventService.InfoButtonClicked -= HandleInfoButtonClick;
+    }
 }

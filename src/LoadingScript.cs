@@ -13,7 +13,7 @@ public class LoadingScript : MonoBehaviour
     public Image LoadingIndicator;
 
     private static int requestedLoadings;
-    private static bool animationPlaying = false;
+    private bool animationPlaying = false;
     private Coroutine animationCoroutine;
 
     public static LoadingScript Instance
@@ -52,7 +52,7 @@ public class LoadingScript : MonoBehaviour
         LoadingIndicator.enabled = enable;
         if (enable)
         {
-            // The static flag stops a second rotation coroutine from starting.
+            // The flag stops a second rotation coroutine from starting.
             if (!animationPlaying)
             {
                 animationPlaying = true;

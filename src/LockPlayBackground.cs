@@ -33,4 +33,11 @@ public class LockPlayBackground : MonoBehaviour
         // 60% black lets the game stay visible behind the overlay.
         backgroundImage.color = new Color(0, 0, 0, 0.6f);
     }
+
+    private void OnDestroy()
+    {
+        service.GameEnded -= HandleGameFinish;
+        service.GameLost -= HandleGameFinish;
+        service.GameStopped -= HandleGameStop;
+    }
 }

@@ -39,4 +39,8 @@ public class MainTimer : MonoBehaviour {
 
     }
 
+    private void OnDestroy() {
+        service.TimerUpdated -= HandleTimerUpdate;
+        service.GameStarted -= HandleGameStart;
+    }
 }

@@ -39,4 +39,9 @@ public class Mistake : MonoBehaviour {
             animationPlayer.Play();
         }
     }
+
+    void OnDestroy() {
+        service.MistakeHappened -= HandleMistakeHappens;
+        service.GameStopped -= HandleGameStop;
+    }
 }

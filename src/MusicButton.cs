@@ -46,4 +46,9 @@ public class MusicButton : MonoBehaviour
             image.sprite = MusicOff;
         }
     }
+
+    void OnDestroy()
+    {
+        saveService.StateChanged -= HandleStateChange;
+    }
 }

@@ -34,4 +34,10 @@ public class NextNextSpell : MonoBehaviour
         // Hidden from game start until the first preview arrives.
         image.enabled = false;
     }
+
+    void OnDestroy()
+    {
+        service.NextNextSpellRandomized -= HandleNextNextSpellRandomized;
+        service.GameStarted -= HandleGameStarted;
+    }
 }

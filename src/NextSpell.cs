@@ -61,4 +61,10 @@ public class NextSpell : MonoBehaviour
         //get a sprite
         image.sprite = AllSpells.First(x => x.Key == nextSpell.Key).Value;        
     }
+
+    void OnDestroy()
+    {
+        service.NextSpellRandomized -= HandleNextSpellRandomized;
+        service.GameStarted -= HandleGameStarted;
+    }
 }

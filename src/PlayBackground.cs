@@ -38,7 +38,7 @@ public class PlayBackground : MonoBehaviour
         if(!gameStarted)
         {
             isShowingCoroutineProcessing = false;                  
-            // The main background fade ignores the flag and always runs to the end.
+            // The main background fade quits too when the game is started again.
             StartCoroutine(HideBackground());                
 
             foreach (var Control in Controls)
@@ -149,10 +149,22 @@ public class PlayBackground : MonoBehaviour
 
         for (float t = 0; t <= 1; t += 0.02f)
         {
+            if (isShowingCoroutineProcessing)
+            {
+                yield break;
+            }
+
             playBackground.color = Color.LerpUnclamped(startColor, targetColor, t);
 
             yield return new WaitForEndOfFrame();
         }
         playBackground.raycastTarget = false;
     }  
+
+    void OnDestroy()
+    {
+        service.TimerStarted -= HandleMainTimerStarted;
+        service.GameStarted -= HandleGameStart;
+        eventService.PlayButtonClicked -= HandleGameStopped;
+    }
 }

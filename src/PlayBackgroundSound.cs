@@ -87,4 +87,12 @@ public class PlayBackgroundSound : MonoBehaviour
             }
         }
     }
+
+    void OnDestroy()
+    {
+        service.GameEnded -= HandleGameFinish;
+        service.GameLost -= HandleGameFinish;
+        service.PreTimerFinished -= HandlePreTimerFinish;
+        service.GameStopped -= HandleGameStop;
+    }
 }

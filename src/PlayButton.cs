@@ -98,4 +98,11 @@ public class PlayButton : MonoBehaviour
         // The horn plays at 40% volume after any current sound on this source is stopped.
         player.PlayOneShot(Horn, 0.4f);
     }
+
+    void OnDestroy()
+    {
+        eventService.ReplayButtonClicked -= HandleReplayButtonClick;
+        eventService.InfoButtonClicked -= HandleInfoButtonClick;
+        eventService.WikiAnimationHideEnded -= HandleWikiHideAnimationEnd;
+    }
 }

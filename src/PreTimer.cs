@@ -118,4 +118,10 @@ public class PreTimer : MonoBehaviour
             player.PlayOneShot(Drum);
         }
     }
+
+    void OnDestroy()
+    {
+        service.PreTimerUpdated -= HandlePreTimerUpdate;
+        service.GameStopped -= HandleGameStop;
+    }
 }

@@ -26,4 +26,11 @@ public class SpellsLabel : MonoBehaviour
 		// Shows count exactly as the service passes it; no tally is kept here.
 		this.spellLabel.text = "Spells: " + count;
 	}
+
+	void OnDestroy()
+	{
+		this.service.GameStarted -= this.HandleGameStart;
+		this.service.GameResetted -= this.HandleGameStart;
+		this.service.RightSpellCasted -= this.HandleRightSpellCast;
+	}
 }

@@ -100,4 +100,11 @@ public class StatisticsButton : MonoBehaviour
 			this.OptionsToggled();
 		}
 	}
+
+	void OnDestroy()
+	{
+		this.eventService.PlayButtonClicked -= this.HandlePlayButtonClick;
+		this.eventService.InfoButtonClicked -= this.HandleInfoButtonClick;
+		this.eventService.WikiAnimationHideEnded -= this.HandleWikiHideAnimationEnd;
+	}
 }

@@ -87,4 +87,14 @@ public class TooltipElement : MonoBehaviour
 			this.hided = false;
 		}
 	}
+
+	void OnDestroy()
+	{
+		this.eventService.NextSpellButtonLongDown -= this.HandleNextSpellButtonLongDown;
+		this.eventService.NextSpellButtonUp -= this.HandleNextSpellButtonUpOrLeave;
+		this.eventService.NextSpellButtonPointerLeft -= this.HandleNextSpellButtonUpOrLeave;
+		this.service.GameEnded -= this.HandleGameFinish;
+		this.service.GameLost -= this.HandleGameFinish;
+		this.service.NextSpellRandomized -= this.HandleNextSpellRandom;
+	}
 }

@@ -18,7 +18,7 @@ using Xunit;
 public class GameTests
 {
     private static Scene scene;
-    private static string duringSignIn, afterSignIn;
+    private static string duringSignIn, afterSignIn, scoreBeforeAnyRound;
 
     public GameTests()
     {
@@ -27,6 +27,7 @@ public class GameTests
             scene = new Scene();
             duringSignIn = Run("wait 0.2", "show");
             afterSignIn = Until(() => Social.localUser.authenticated) + Run("show");
+            scoreBeforeAnyRound = Score();
         }
         Run("wait 0.5");
         while (GUI.Drawn.Contains("button OK"))
@@ -197,13 +198,21 @@ public class GameTests
         Assert.Contains("PlayBackground: image blank #FFFFFF alpha 0.00", menu);
         Assert.Contains("BackgroundSound: audio MenuMusic", menu);
         Assert.False(Get<Graphic>("PlayBackground").raycastTarget);
+
+        Run("click Play", "wait 1", "click Play", "wait 0.3", "click Play", "wait 1.5");
+        Assert.True(Get<Graphic>("PlayBackground").raycastTarget);
     }
 
     [Fact]
     public void InfoOpensAndClosesTheSkillList()
     {
-        string open = Run("click Info", "wait 0.7", "show");
-        Assert.Contains("[sound] Slide", open);
+        GameObject unloaded = new GameObject("UnloadedListOfSkills");
+        unloaded.AddComponent<ListOfSkills>().GetComponent<AudioSource>().clip = new AudioClip { name = "UnloadedSlide", length = 0.6f };
+        unloaded.GetComponent<Animation>().AddClip(new AnimationClip { name = "wikiToRight", length = 0.5f }, "wikiToRight");
+        Run("wait 0.1");
+        UnityEngine.Object.Destroy(unloaded);
+        string open = Run("wait 0.1", "click Info", "wait 0.7", "show");
+        Assert.Equal(new[] { "Slide" }, Sounds(open));
         Assert.Contains("Info: image Back", open);
         Assert.Contains("Play: image off, button off", open);
         Assert.Contains("Statistics: image off, button off", open);
@@ -285,6 +294,7 @@ public class GameTests
         Assert.Contains("[Ads] interstitial AD_UNIT_ID_PLACEHOLDER shows", ads);
         Assert.Contains("[AD] NOT SHOWED", ads);
 
+        Assert.Equal("True 0", scoreBeforeAnyRound);
         AchievementsGoogle.HandleRecordChange(3);
         string best = Regex.Match(Run("click Leaderboard"), "best score (\\d+)").Groups[1].Value;
         Assert.Equal("True " + best, Score());
