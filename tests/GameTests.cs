@@ -174,12 +174,12 @@ public class GameTests
         Run("click Play", "wait 4.8");
         string shown = "TooltipElement.: image . #FFFFFF alpha 1.00";
         Assert.Empty(Regex.Matches(Run("click NextSpell", "wait 0.7", "show"), shown));
-        Assert.Equal(3, Regex.Matches(Run("down NextSpell", "wait 0.9", "show"), shown).Count);
+        Assert.Equal(3, Regex.Matches(Run("down NextSpell", "wait 1.5", "show"), shown).Count);
         Assert.Equal(Elements(Target()).Select(e => e.ToString()), Enumerable.Range(0, 3).Select(i => Get<Image>("TooltipElement" + i).sprite.name));
         Assert.Contains("playing tooltipElementHide", Run("up NextSpell", "wait 0.05", "show"));
-        Run("wait 0.5", "down NextSpell", "wait 0.9");
+        Run("wait 0.5", "down NextSpell", "wait 1.5");
         Assert.Contains("playing tooltipElementHide", Run("leave NextSpell", "wait 0.05", "show"));
-        Run("wait 0.5", "down NextSpell", "wait 0.9");
+        Run("wait 0.5", "down NextSpell", "wait 1.5");
         Cast(Target());
         Assert.Equal(0, Get<Graphic>("TooltipElement0").color.a);
     }
